@@ -1,0 +1,7 @@
+using UnityEngine;
+ 
+class GarbageCollectManager : MonoBehaviour
+{
+    // Variables
+    public int frameFreq = 30;
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityEngine.Audio;
+
+/// <summary>
+/// Item is the zero value, so unset element types read as Item.
+/// </summary>
+public enum eGUI_ITEM_TYPE
+{
+    Item,
+    Image,
+    Text,
+    Button,
+    AnimatingImage,
+}
