@@ -1,10 +1,5 @@
 using UnityEngine;
 
-public enum PowerUpType{
-	Shield,	
-	FuelTank,
-	Engine
-}
 
 /// <summary>
 /// Serializable so instances and their fields can be edited in the Unity inspector.

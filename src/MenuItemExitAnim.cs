@@ -1,0 +1,6 @@
+/// <summary>
+/// Where an item goes when its screen leaves.
+/// </summary>
+public class MenuItemExitAnim : MenuItemAnim
+{
+}
