@@ -113,10 +113,10 @@ namespace Host
             input.SetActive(false);
             InputHandler inputHandler = input.AddComponent<InputHandler>();
             inputHandler._Camera = guiCamera;
-            inputHandler._Layernew = 1 << 11;
+            inputHandler._Layernew = ~(1 << 5);
             inputHandler._NormalTexture = Tex("Brake");
             inputHandler._PressedTexture = Tex("BrakePressed");
-            Box(Child(input, "TouchPanel", "TP"), new Vector3(40, 20, 1));
+            Box(Child(input, "TouchPanel", "TP", 5), new Vector3(40, 20, 1));
             gm._inputhandler = inputHandler;
             gm._SceneObjects = new[] { path, bg, meter, input };
 

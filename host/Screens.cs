@@ -143,7 +143,7 @@ namespace Host
 
         static Transform Brake(ScreenPrefab s, string name)
         {
-            GameObject brake = Child(s.Root, name, "BtnBoost").At(0, -3, -1);
+            GameObject brake = Child(s.Root, name, "BtnBoost", 5).At(0, -3, -1);
             Box(brake, new Vector3(1.5f, 1.5f, 1));
             Shape(brake, "Brake");
             return brake.transform;
@@ -242,7 +242,7 @@ namespace Host
 
         static void Slider(ScreenPrefab s, string name, HorozontalSlider.SliderType type, float y)
         {
-            HorozontalSlider slider = s.Image(name, new Vector3(0.5f, y, 2), false).gameObject.AddComponent<HorozontalSlider>();
+            HorozontalSlider slider = s.Image(name, new Vector3(0.5f, y, 1), false).gameObject.AddComponent<HorozontalSlider>();
             slider.sliderType = type;
             slider.leftTexture = s.Image(name + "Left", new Vector3(0.3f, y, 1), false);
             slider.rightTexture = s.Image(name + "Right", new Vector3(0.8f, y, 1), false);

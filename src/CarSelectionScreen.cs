@@ -179,9 +179,11 @@ public class CarSelectionScreen : GUIItemsManager {
 			_screenManager.DisableInput();
 		}
 		if (item.name == "Sound_on") {
+			PlayerPrefs.SetInt("Music", 0);
 			AudioManager.instance.PlayMusic(false);
 		}
 		if (item.name == "Sound_off") {
+			PlayerPrefs.SetInt("Music", 1);
 			AudioManager.instance.PlayMusic(true);
 		}
 		if (item.name == "3_SettingsBtn") {

@@ -7,6 +7,7 @@ public class CountRotation : MissionHandler
 	
 	private float totalRotation;
 	private Vector3 lastPoint;
+	private int miCountedTurns;
 	
 	
 	private static CountRotation mScrCountRotation = null;
@@ -19,6 +20,12 @@ public class CountRotation : MissionHandler
 		// Use this for initialization
 	void Start ()
 	{
+		SetInitialValue();
+	}
+
+	void Update ()
+	{
+		RotationCounter();
 	}
 		
 	#endregion
@@ -46,6 +53,18 @@ public class CountRotation : MissionHandler
 		totalRotation += rotation;
 		
 		lastPoint = dirVector;
+
+		// Each new whole turn, either way, counts once for the score. Clockwise turns are right
+		// turns.
+		if(Mathf.Abs(nrOfRotations) > Mathf.Abs(miCountedTurns))
+		{
+			DataHadler._TotalRotation++;
+			if(nrOfRotations < 0)
+				MissionData.RightRotationCoount++;
+			else
+				MissionData.LeftRotationCount++;
+		}
+		miCountedTurns = nrOfRotations;
 	}
 	
 	#endregion
@@ -58,8 +77,9 @@ public class CountRotation : MissionHandler
 		lastPoint.z = 0;
 		
 		totalRotation = 0;
+		miCountedTurns = 0;
 		
-		DataHadler.TotalRotaion = 0;
+		DataHadler._TotalRotation = 0;
 	}
 	#endregion
 	

@@ -165,6 +165,7 @@ public class GameManager : MissionHandler
 		DataHadler.OnGameRestart();
 		PathHandler._ScrPathHandlerInstance.ResetPath();
 		CarController.Inctance.ResetCar();
+		CountRotation.Instance.SetInitialValue();
 		CarDamageHandler.Instance.ResetCarHealth();
 		ScoreHandler.Instance.ResetScore();
 		CameraFallow._CameraFallow.SetCamera();

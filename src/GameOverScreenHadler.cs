@@ -101,12 +101,14 @@ public class GameOverScreenHadler : GUIItemsManager
 		//Logic for sound on
 		if(item.name == "Sound_on")
 		{
+			PlayerPrefs.SetInt("Music", 0);
 			AudioManager.instance.PlayMusic ( false );
 		}
 		
 		//Logic for sound off
 		if(item.name == "Sound_off")
 		{
+			PlayerPrefs.SetInt("Music", 1);
 			AudioManager.instance.PlayMusic ( true );
 			
 		}

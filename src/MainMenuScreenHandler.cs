@@ -248,10 +248,12 @@ public class MainMenuScreenHandler : GUIItemsManager
         {
             // The flag passed is the opposite of the button's name: "Sound_on" calls
             // PlayMusic(false).
+            PlayerPrefs.SetInt("Music", 0);
             AudioManager.instance.PlayMusic(false);
         }
         if (item.name == "Sound_off")
         {
+            PlayerPrefs.SetInt("Music", 1);
             AudioManager.instance.PlayMusic(true);
         }
 

@@ -73,12 +73,13 @@ public class PauseScreenManager : GUIItemsManager
         }
         if (item.name == "2_TiltControl")
         {
-            // Both control buttons call the same method, so it decides which control to use by
-            // itself.
+            // Each button saves its choice, and SetControl reads it back.
+            PlayerPrefs.SetInt("Control", 1);
             GameManager._gameManagerInstance.SetControl();
         }
         if (item.name == "2_TouchControl")
         {
+            PlayerPrefs.SetInt("Control", 0);
             GameManager._gameManagerInstance.SetControl();
         }
         

@@ -37,12 +37,13 @@ public class SettingsScreenManager : GUIItemsManager
         }
         if (item.name == "2_TiltControl")
         {
-            // Both control buttons make the same call, so SetControl decides which steering mode
-            // results.
+            // Each button saves its choice, and SetControl reads it back.
+            PlayerPrefs.SetInt("Control", 1);
             GameManager._gameManagerInstance.SetControl();
         }
         if (item.name == "2_TouchControl")
         {
+            PlayerPrefs.SetInt("Control", 0);
             GameManager._gameManagerInstance.SetControl();
         }
         if (item.name == "OptOn")
