@@ -15,10 +15,13 @@ using Xunit;
 public static class Play
 {
     public static string PrefsFile;
+    public static StringWriter Output;
 
     public static void Start(eEXTERNAL_Build_Type build = eEXTERNAL_Build_Type.Free, string prefs = null)
     {
         Fresh();
+        Output = new StringWriter();
+        Console.SetOut(Output);
         PrefsFile = prefs ?? Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs.json");
         Game.Start(PrefsFile, build);
         Game.Wait(4);
@@ -67,5 +70,22 @@ public static class Play
     public static void Drive(float speed = 30)
     {
         Do("tap 3_PlayBtn", "wait 3", "speed " + speed);
+    }
+
+    public static CarController Car { get { return CarController._ScrCarController; } }
+
+    public static int Coins { get { return DataHadler.TotalCoinCollected; } set { DataHadler.TotalCoinCollected = value; } }
+
+    // Crashes the truck and waits for the continue screen.
+    public static void Crash()
+    {
+        Do("roof", "wait 2.5");
+    }
+
+    public static string Printed()
+    {
+        string text = Output.ToString();
+        Output.GetStringBuilder().Clear();
+        return text;
     }
 }
