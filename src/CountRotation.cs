@@ -7,7 +7,7 @@ public class CountRotation : MissionHandler
 	
 	private float totalRotation;
 	private Vector3 lastPoint;
-	private int miCountedTurns;
+	private int miLeftTurns, miRightTurns;
 	
 	
 	private static CountRotation mScrCountRotation = null;
@@ -54,17 +54,20 @@ public class CountRotation : MissionHandler
 		
 		lastPoint = dirVector;
 
-		// Each new whole turn, either way, counts once for the score. Clockwise turns are right
-		// turns.
-		if(Mathf.Abs(nrOfRotations) > Mathf.Abs(miCountedTurns))
+		// Each whole turn, either way, counts once for the score: only a count beyond the furthest
+		// reached that way is new. Clockwise turns are right turns.
+		if(nrOfRotations < miRightTurns)
 		{
+			miRightTurns = nrOfRotations;
 			DataHadler._TotalRotation++;
-			if(nrOfRotations < 0)
-				MissionData.RightRotationCoount++;
-			else
-				MissionData.LeftRotationCount++;
+			MissionData.RightRotationCoount++;
 		}
-		miCountedTurns = nrOfRotations;
+		if(nrOfRotations > miLeftTurns)
+		{
+			miLeftTurns = nrOfRotations;
+			DataHadler._TotalRotation++;
+			MissionData.LeftRotationCount++;
+		}
 	}
 	
 	#endregion
@@ -77,7 +80,7 @@ public class CountRotation : MissionHandler
 		lastPoint.z = 0;
 		
 		totalRotation = 0;
-		miCountedTurns = 0;
+		miLeftTurns = miRightTurns = 0;
 		
 		DataHadler._TotalRotation = 0;
 	}

@@ -29,10 +29,12 @@ public class GUIItemsManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Moves the items out, calls OnExitAnimationCompleted and then tells the ScreenManager.
+    /// Stops an entry still under way, moves the items out from where they are, calls
+    /// OnExitAnimationCompleted and then tells the ScreenManager.
     /// </summary>
     public void Leave(System.Action left)
     {
+        StopCoroutine("MoveItems");
         StartCoroutine(MoveItems(GetComponentsInChildren<MenuItemExitAnim>(), () =>
         {
             OnExitAnimationCompleted();

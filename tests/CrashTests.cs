@@ -140,6 +140,10 @@ public class CrashTests
         Play.Do("tap 2_ResumeBtn", "wait 1");
         Assert.Equal(30, Play.Car.rigidbody.velocity.x);
         Assert.True(Play.Gm._ScreenManager.IsInputEnabled);
+        // Back while the pause screen still slides in.
+        Play.Do("tap 1_PauseBtn", "back", "wait 1");
+        Assert.Equal("empty", Play.Screen(1));
+        Assert.True(Play.Gm._ScreenManager.IsInputEnabled);
         Play.Do("tap 1_PauseBtn", "wait 1", "tap 2_HomeBtn", "wait 1");
         Assert.Equal("MainMenu", Play.Screen(0));
     }

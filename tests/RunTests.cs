@@ -109,4 +109,20 @@ public class RunTests
         Assert.Equal(0, MissionData.LeftRotationCount);
         Assert.Equal((int)ScoreHandler.mScrScoreHandler.mfDistanceTravel + 1000, DataHadler._Score);
     }
+
+    [Fact]
+    public void RockingBackAcrossACountedTurnAndForwardAgainAddsNoTurn()
+    {
+        Play.Start();
+        Play.Drive();
+        Play.Do("jump 40");
+        // -367°, back to -344°, on to -367° again.
+        foreach (float spin in new[] { -4f, 4f, -4f })
+        {
+            Play.Car.rigidbody.angularVelocity = new Vector3(0, 0, spin);
+            Play.Do(MissionData.RightRotationCoount == 0 ? "wait 1.6" : "wait 0.1");
+        }
+        Assert.Equal(1, DataHadler._TotalRotation);
+        Assert.Equal(1, MissionData.RightRotationCoount);
+    }
 }
