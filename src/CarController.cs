@@ -102,6 +102,9 @@ public class CarController : MonoBehaviour {
 		if(BgcameraMovement.instance != null){
 			BgcameraMovement.instance.AssinTruckRef(mTruck);
 		}
+		if(OffSetManager.instance != null){
+			OffSetManager.instance.AssinTruckRef(mTruck);
+		}
 
 		mpowerUpManager = GetComponent<PowrUpsManager>();
 

@@ -157,6 +157,7 @@ public class CarSelectionScreen : GUIItemsManager {
 				AssignText();
 				ChkForUpgradeBtnActivation();
 				GameManager._gameManagerInstance.SetCarUnLock(GameManager._gameManagerInstance._CarNo);
+				GameManager._gameManagerInstance.RetriveCarUnlockingCondition();
 			} else {
 				// Build types that have a store send the player there. The others only show the
 				// not-enough-coins pop-up.
@@ -187,7 +188,7 @@ public class CarSelectionScreen : GUIItemsManager {
 			AudioManager.instance.PlayMusic(true);
 		}
 		if (item.name == "3_SettingsBtn") {
-			GameManager._gameManagerInstance._otherScreenManager.LoadScreen("Settings");
+			GameManager._gameManagerInstance._otherScreenManager.LoadScreen(ExternalInterfaceHandler.Instance.BuildType != eEXTERNAL_Build_Type.FreeWithAlphonso ? "Settings" : "SettingsAlphanso");
 		}
 		if (item.name == "2_FuelUpgradeBtn") {
 			// The bar has five cells, but this check still accepts a capacity of 5. It is

@@ -79,13 +79,16 @@ public class CoinCollectionHandler : MissionHandler {
 		}
 	}
 	/// <summary>
-	/// A touch always counts the coin, and counts it double under COINDOUBLER. It does not check
-	/// whether the magnet already counted it.
+	/// A touch takes the coin out of the magnet's reach and counts it, double under COINDOUBLER,
+	/// unless the magnet already counted it (layer 0).
 	/// </summary>
 	void OnTriggerEnter(Collider Other){
-		moveCollider = true;
+		moveCollider = false;
+		bool isCounted = mCollider.gameObject.layer == 0;
 		mCollider.gameObject.layer = LayerMask.NameToLayer("hide");
 		AudioManager.instance.CoinCollectionSound();
+		if(isCounted)
+			return;
 		if(mPowerUpManager._PowerUpType == PowerUpType.COINDOUBLER){
 			DataHadler.TotalCoinCollectedPerGame+=2;
 		}

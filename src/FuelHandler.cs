@@ -82,9 +82,10 @@ public class FuelHandler : MonoBehaviour
                     StartCoroutine(PlayCoinCollectionSound());
                 }
 
-                // Moving the drum to the "hide" layer takes it out of view and collision so it
-                // cannot be collected twice.
+                // Moving the drum to the "hide" layer takes it out of view and collision, and out
+                // of the magnet's reach, so it cannot be collected twice.
                 other.gameObject.layer = LayerMask.NameToLayer("hide");
+                other.GetComponent<FuelCollectionHandler>().moveCollider = false;
                 mfRemainingFuel += mfsmallDrumCapacity;
                 _FuelOver = false;
                 mfRemainingFuel = Mathf.Clamp01(mfRemainingFuel);

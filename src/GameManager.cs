@@ -392,6 +392,8 @@ public class GameManager : MissionHandler
 	public void SetCarUnLock(int index)
 	{
 		PlayerPrefs.SetInt("_IsTruckUnlock" + index,1);
+		_Carmanager._Cars[index]._IsAvailable = true;
+		_Carmanager.UpdateDataInSystem();
 		if(index == 1)
 		{
 			UpdateAchievements(12);
@@ -415,8 +417,10 @@ public class GameManager : MissionHandler
 		
 	}
 	
+	// The first car still locked, or -1 once every car is unlocked.
 	public void RetriveCarUnlockingCondition()
 	{
+		_NextUnlock = _Carmanager._Cars.FindIndex(car => !car._IsAvailable);
 	}
 	
 	

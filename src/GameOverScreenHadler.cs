@@ -81,9 +81,9 @@ public class GameOverScreenHadler : GUIItemsManager
 		//Logic for unlock button
 		if(item.name == "2_UnlockBtn")
 		{
-			// Coins are deducted only when the player can afford the car; otherwise the press does
-			// nothing.
-			if(DataHadler.TotalCoinCollected >= GameManager._gameManagerInstance._CarCost[GameManager._gameManagerInstance._NextUnlock])
+			// Coins are deducted only when a car is still locked and the player can afford it;
+			// otherwise the press does nothing.
+			if(GameManager._gameManagerInstance._NextUnlock >= 0 && DataHadler.TotalCoinCollected >= GameManager._gameManagerInstance._CarCost[GameManager._gameManagerInstance._NextUnlock])
 			{
 				GameManager._gameManagerInstance.SetCarUnLock ( GameManager._gameManagerInstance._NextUnlock);
 				// The cost is read again with the same _NextUnlock index, so this must run before

@@ -239,9 +239,10 @@ public class MainMenuScreenHandler : GUIItemsManager
         }
         if (item.name == "4_ResetData")
         {
-            // Clears every saved preference and then reloads the first scene so nothing in memory
-            // outlives the wipe.
+            // Clears every saved preference, leaves the static events as every way home does, and
+            // then reloads the first scene so nothing in memory outlives the wipe.
             PlayerPrefs.DeleteAll();
+            EventManager.HomeTrigger();
             Application.LoadLevel("scene1");
         }
         if (item.name == "Sound_on")
@@ -413,12 +414,13 @@ public class MainMenuScreenHandler : GUIItemsManager
     public void ChangeCar()
     {
         // Starts from the saved car and switches to the car being browsed only if that car is
-        // available. Otherwise the saved car stays on display.
+        // available. Otherwise the saved car stays on display, and _CarNo follows the car shown.
         GameManager._gameManagerInstance.selectedcar = PlayerPrefs.GetInt("selectedcar");
         if (GameManager._gameManagerInstance._Carmanager._Cars[GameManager._gameManagerInstance._CarNo]._IsAvailable)
         {
             GameManager._gameManagerInstance.selectedcar = GameManager._gameManagerInstance._CarNo;
         }
+        GameManager._gameManagerInstance._CarNo = GameManager._gameManagerInstance.selectedcar;
 
         _CarTexture.texture = GameManager._gameManagerInstance._Carmanager._Cars[GameManager._gameManagerInstance.selectedcar]._CarTexture;
     }

@@ -37,9 +37,9 @@ public class PowrUpsManager : MonoBehaviour
     {
         if (isCountDownStart)
         {
-            // Elapsed time excludes only the most recent pause interval. With a start at 10, a
-            // pause from 20 to 25, now 30 and a total of 15, the result is 15 - (30 - 10 - 5) = 0.
-            mRemainingPowerUpEffectTime = _TotalEffectTime - (int)(Time.time - StartTime - (ResumeTime - PauseTime));
+            // Resume moves StartTime on by each pause, so only time of play counts. With a start at
+            // 10, a pause from 20 to 25, now 30 and a total of 15, the result is 15 - (30 - 15) = 0.
+            mRemainingPowerUpEffectTime = _TotalEffectTime - (int)(Time.time - StartTime);
 
             if (mRemainingPowerUpEffectTime <= 0)
             {
@@ -52,9 +52,9 @@ public class PowrUpsManager : MonoBehaviour
         }
         if (isPowerUpGenReamingTimeStart)
         {
-            // This shares StartTime and the pause offset with the effect countdown, so both timers
-            // measure from the same pickup.
-            _PowerUpgenrationRemainingTime = _TotalPowerUpgenerationTime - (int)(Time.time - StartTime - (ResumeTime - PauseTime));
+            // This shares StartTime with the effect countdown, so both timers measure from the same
+            // pickup.
+            _PowerUpgenrationRemainingTime = _TotalPowerUpgenerationTime - (int)(Time.time - StartTime);
 
             if (_PowerUpgenrationRemainingTime <= 0)
             {
@@ -113,7 +113,8 @@ public class PowrUpsManager : MonoBehaviour
         }
     }
     /// <summary>
-    /// Both countdowns freeze here, and Resume uses PauseTime to subtract the paused span.
+    /// Both countdowns freeze here, and Resume uses PauseTime to move StartTime on by the paused
+    /// span.
     /// </summary>
     public void Pause()
     {
@@ -127,6 +128,7 @@ public class PowrUpsManager : MonoBehaviour
         isCountDownStart = true;
         isPowerUpGenReamingTimeStart = true;
         ResumeTime = Time.time;
+        StartTime += ResumeTime - PauseTime;
     }
 
     /// <summary>

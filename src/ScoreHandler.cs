@@ -29,8 +29,8 @@ public class ScoreHandler : MissionHandler {
 	void Update () 
 	{
 		DistanceCalculater();
-		// isChange limits this handler to one popup load, even while the distance keeps growing
-		// past the best.
+		// isChange limits this handler to one popup load a run, even while the distance keeps
+		// growing past the best.
 		if(GameManager._gameManagerInstance._IsHIghScore && mfDistanceTravel > GameManager._gameManagerInstance._PreviousBest && !isChange)
 		{
 			isChange = true;
@@ -101,5 +101,6 @@ public class ScoreHandler : MissionHandler {
 		// Measurement restarts from the car's current x.
 		mfStartPosition = _Car.position.x;
 		mfPrevPosition = mfStartPosition;
+		isChange = false;
 	}
 }

@@ -26,24 +26,32 @@ public class CrashTests
         Play.Start();
         Play.Gm._PowerUp[1].currentUpgrade = 2;
         Play.Drive();
+        Play.Do("tap 1_PauseBtn", "wait 5", "tap 2_ResumeBtn", "wait 1");
         Play.Do("pick Shield", "hit 45");
         Assert.Equal(1, DataHadler.TruckHealth);
         PowrUpsManager powerUps = Play.Car.GetComponent<PowrUpsManager>();
         Assert.Equal(16, powerUps._TotalEffectTime);
-        Play.Do("tap 1_PauseBtn", "wait 20", "tap 2_ResumeBtn", "wait 14");
+        Play.Do("tap 1_PauseBtn", "wait 10", "tap 2_ResumeBtn", "wait 1", "tap 1_PauseBtn", "wait 10", "tap 2_ResumeBtn", "wait 13");
         Assert.Equal(PowerUpType.SHIELD, powerUps._PowerUpType);
         Play.Do("wait 2");
         Assert.Equal(PowerUpType.NONE, powerUps._PowerUpType);
     }
 
     [Fact]
-    public void MagnetPullsCoinsAndFuelWithinReach()
+    public void MagnetPullsCoinsAndFuelWithinReachEachOnce()
     {
         Play.Start();
         Play.Drive(10);
-        Play.Do("pick Magnet");
+        // Two coins and a drum touched, then the magnet: it takes the third coin, and a touch
+        // while it pulls that coin counts nothing more.
+        Play.Do("wait 1.3", "speed 0", "pick Coin", "pick Coin", "pick Fuel1");
+        float fuel = DataHadler.RemainingFuel;
+        Play.Do("pick Magnet", "wait 0.3", "pick Coin", "wait 1");
+        Assert.Equal(3, DataHadler.TotalCoinCollectedPerGame);
+        Assert.True(DataHadler.RemainingFuel < fuel);
+        Play.Do("speed 10");
         DataHadler.RemainingFuel = 0.5f;
-        Play.Do("wait 3");
+        Play.Do("wait 5");
         Assert.True(DataHadler.TotalCoinCollectedPerGame >= 5);
         Assert.True(DataHadler.RemainingFuel > 0.5f);
     }
@@ -80,6 +88,8 @@ public class CrashTests
     public void FuelDrainsByTankAndRunsOutOnlyOnTheGround()
     {
         Play.Start();
+        // Browsing to a locked car and back leaves the saved car's tank in use.
+        Play.Do("tap 3_SelectCar", "wait 1", "tap 3_NextCarBtn", "tap 3_NextCarBtn", "tap 3_NextCarBtn", "tap 3_BackBtn", "wait 1");
         Play.Drive(1);
         float fuel = DataHadler.RemainingFuel;
         Play.Do("wait 10");
@@ -166,6 +176,16 @@ public class CrashTests
         Assert.Equal(distance * 2 + "", Phone.Scores.Last());
         Assert.Equal(distance * 2 + "", GameOverScreenHadler.instance._ScoreValue.text);
         Assert.Equal("2", GameOverScreenHadler.instance._CoinsGainedValue.text);
+        Play.Coins = 2500;
+        Play.Do("tap 2_UnlockBtn", "tap 2_UnlockBtn");
+        Assert.Equal(1500, Play.Coins);
+        Assert.True(Play.Gm._Carmanager._Cars[1]._IsAvailable);
+        Assert.Equal("True", new CJSON.JSONObject(PlayerPrefs.GetString("CarsData")).list[1].GetField("_IsAvailable").ToString());
+        Play.Gm._Carmanager._Cars.ForEach(car => car._IsAvailable = true);
+        Play.Gm.RetriveCarUnlockingCondition();
+        Play.Do("tap 2_UnlockBtn");
+        Assert.Equal(1500, Play.Coins);
+        Assert.DoesNotContain("[exception]", Play.Printed());
         Play.Do("tap 3_RestartBtn", "wait 1");
         Assert.Equal("GamePlay", Play.Screen(0));
         Assert.Equal(0, ScoreHandler.mScrScoreHandler.mfDistanceTravel);

@@ -47,6 +47,7 @@ public class MenuTests
         Play.Do("tap 3_UnlockBtn", "tap 2_FuelUpgradeBtn", "tap 2_FuelUpgradeBtn");
         Car car = Play.Gm._Carmanager._Cars[1];
         Assert.True(car._IsAvailable && screen._PlayBtn.gameObject.activeSelf);
+        Assert.Equal(2, Play.Gm._NextUnlock);
         Assert.Equal(5, car._FuelCapacity);
         Assert.Equal(2000 - 1000 - 100 - 200, Play.Coins);
         Assert.True(screen._FuelUpgradeBtn.GetComponent<GUIItemButton>().IsDisabled);
@@ -103,6 +104,8 @@ public class MenuTests
         Play.Do("tap OptOff");
         Assert.False(Phone.MicOn);
         Assert.True(settings.OptOn.activeSelf);
+        Play.Do("tap 2_Back", "wait 1", "tap 3_SelectCar", "wait 1", "tap 3_SettingsBtn", "wait 1");
+        Assert.Equal("SettingsAlphanso", Play.Screen(1));
     }
 
     [Fact]
@@ -142,6 +145,10 @@ public class MenuTests
         Assert.NotSame(before, Play.Gm);
         Assert.Equal("MainMenu", Play.Screen(0));
         Assert.Equal("Done", PlayerPrefs.GetString("FirstTime"));
+        Play.Drive();
+        Play.Crash();
+        Play.Do("tap 2_NoBtn", "wait 2");
+        Assert.Single(Phone.Scores);
     }
 
     [Fact]

@@ -30,6 +30,7 @@ public class RunTests
         Play.Start();
         Play.Drive();
         Vector3 meter = MeterOffsetManager.instance._mMyMaterial.mainTextureOffset;
+        Vector3 sky = OffSetManager.instance._mMyMaterial.mainTextureOffset;
         Play.Do("wait 40");
         float distance = ScoreHandler.mScrScoreHandler.mfDistanceTravel;
         Assert.InRange(distance, 1150, 1250);
@@ -39,6 +40,7 @@ public class RunTests
         Assert.Contains(PathHandler._ScrPathHandlerInstance._HardPathParts, part => part.position.x > Play.Car.transform.position.x + 40);
         Assert.InRange(Camera.main.transform.position.x - Play.Car.transform.position.x, 0, 10);
         Assert.NotEqual(meter, (Vector3)MeterOffsetManager.instance._mMyMaterial.mainTextureOffset);
+        Assert.NotEqual(sky, (Vector3)OffSetManager.instance._mMyMaterial.mainTextureOffset);
     }
 
     [Fact]
@@ -49,6 +51,13 @@ public class RunTests
         Play.Start(prefs: PlayerPrefs.FilePath);
         Play.Drive();
         Play.Do("wait 3");
+        Assert.Equal("empty", Play.Screen(2));
+        Play.Do("wait 0.4");
+        Assert.Equal("HighstScorePopUp", Play.Screen(2));
+        Play.Crash();
+        Play.Do("tap 2_NoBtn", "wait 2");
+        PlayerPrefs.SetInt("PeriviousBest", 100);
+        Play.Do("tap 3_RestartBtn", "wait 1", "speed 30", "wait 3");
         Assert.Equal("empty", Play.Screen(2));
         Play.Do("wait 0.4");
         Assert.Equal("HighstScorePopUp", Play.Screen(2));
