@@ -17,7 +17,8 @@ namespace ScriptInterfacesHadler
 
 /// <summary>
 /// Connects the game to the phone's services. It lives from the loading scene on, through every
-/// scene, and full-screen ads reach the phone only when its AdsHandler allows them.
+/// scene, and full-screen ads reach the phone only when its AdsHandler allows them. Once ads are
+/// removed ("CrayOnISADSRemoved" 1), no ad is shown.
 /// </summary>
 public class ExternalInterfaceHandler : MonoBehaviour
 {
@@ -49,6 +50,9 @@ public class ExternalInterfaceHandler : MonoBehaviour
 
     public void SendRequest(eEXTERNAL_REQ_TYPE requestType, string requestedID, RequestCallback callback = null)
     {
+        if (PlayerPrefs.GetInt("CrayOnISADSRemoved") == 1 && (requestType == eEXTERNAL_REQ_TYPE.Show_FullScreen_Ads
+            || requestType == eEXTERNAL_REQ_TYPE.Show_Banner_Top_Ads || requestType == eEXTERNAL_REQ_TYPE.Show_Banner_Bottom_Ads))
+            return;
         if (!_AdsHandler.IsAdsDisplayAllowed(requestType))
             return;
         Phone.Request(requestType.ToString(), requestedID, result =>

@@ -1,7 +1,8 @@
 // Stand-in for the phone platform's services (ads, billing, leaderboards and achievements, share,
 // rating, live tiles, the mic-based ad SDK, quitting the app), not the services themselves. Each
-// request is printed as the phone would show or do it. A purchase answers unpaid ("false") unless a
-// test's own call sets PaysPurchases.
+// request is printed as the phone would show or do it. Initialize saves the store listing's prices
+// of the consumable products "0".."5" where the game reads them. A purchase answers unpaid ("false")
+// unless a test's own call sets PaysPurchases.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -16,6 +17,7 @@ namespace Platform
         public static string Banner = "hidden";
         public static List<string> Scores = new List<string>();
         public static List<string> Achievements = new List<string>();
+        public static readonly string[] Prices = { "$0.99", "$1.99", "$2.99", "$4.99", "$9.99", "$19.99" };
 
         public static void Request(string request, string id, Action<string> answer)
         {
@@ -23,7 +25,10 @@ namespace Platform
             switch (request)
             {
                 case "InitExternalSDK": Say("ad SDK started"); break;
-                case "Initialize": Say("services initialised"); break;
+                case "Initialize":
+                    for (int i = 0; i < Prices.Length; i++) PlayerPrefs.SetString("CrayOnCar100" + i, Prices[i]);
+                    Say("services initialised, store prices " + string.Join(" ", Prices));
+                    break;
                 case "Show_FullScreen_Ads": Say("full-screen ad shown" + (id == string.Empty ? string.Empty : " (placement " + id + ")")); break;
                 case "Show_Banner_Top_Ads": Banner = "top"; Say("banner shown at the top"); break;
                 case "Show_Banner_Bottom_Ads": Banner = "bottom"; Say("banner shown at the bottom"); break;
