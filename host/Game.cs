@@ -11,7 +11,7 @@ namespace Host
 {
     public static class Game
     {
-        public const string Commands = "wait S | tap BUTTON | back | key K | hold K | release K | touch left|right | lift | tilt X | drag SLIDER X | speed V | jump H | land | hit DEGREES | roof | pick TAG | show | quit";
+        public const string Commands = "wait S | tap BUTTON | back | key K | hold K | release K | touch left|right|brake | lift | tilt X | drag SLIDER X | speed V | jump H | land | hit DEGREES | roof | pick TAG | show | quit";
 
         public static void Start(string prefsPath, eEXTERNAL_Build_Type buildType)
         {
@@ -42,7 +42,7 @@ namespace Host
                 case "key": Press(Key(arg)); break;
                 case "hold": Input.SetKey(Key(arg), true); Engine.Step(); break;
                 case "release": Input.SetKey(Key(arg), false); Engine.Step(); break;
-                case "touch": Input.SetMouse(true, new Vector3(Screen.width * (arg == "left" ? 0.25f : 0.75f), Screen.height * 0.5f)); Engine.Step(); break;
+                case "touch": Input.SetMouse(true, arg == "brake" ? Brake() : new Vector3(Screen.width * (arg == "left" ? 0.25f : 0.75f), Screen.height * 0.5f)); Engine.Step(); break;
                 case "lift": Input.SetMouse(false, Input.mousePosition); Engine.Step(); break;
                 case "tilt": Input.acceleration = new Vector3(number, 0, 0); Engine.Step(); break;
                 case "drag": Drag(arg, number); break;
@@ -91,6 +91,16 @@ namespace Host
             Engine.Step();
             Input.SetMouse(false, Centre(button.guiTexture));
             Engine.Step();
+        }
+
+        // Where the gameplay screen's on-screen brake is seen through the GUI camera.
+        static Vector3 Brake()
+        {
+            if (GamePlayScreenManager.instance == null) { Console.WriteLine("no brake on the screen"); return Input.mousePosition; }
+            Vector3 p = GamePlayScreenManager.instance._LeftBreak.position;
+            Camera gui = GameManager._gameManagerInstance._guiCamera;
+            Vector3 c = gui.transform.position;
+            return new Vector3(((p.x - c.x) / (2 * gui.orthographicSize * gui.aspect) + 0.5f) * Screen.width, ((p.y - c.y) / (2 * gui.orthographicSize) + 0.5f) * Screen.height);
         }
 
         static void Drag(string name, float x)

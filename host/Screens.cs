@@ -244,8 +244,8 @@ namespace Host
         {
             HorozontalSlider slider = s.Image(name, new Vector3(0.5f, y, 1), false).gameObject.AddComponent<HorozontalSlider>();
             slider.sliderType = type;
-            slider.leftTexture = s.Image(name + "Left", new Vector3(0.3f, y, 1), false);
-            slider.rightTexture = s.Image(name + "Right", new Vector3(0.8f, y, 1), false);
+            slider.leftTexture = s.Image(name + "Left", new Vector3(0.21f, y, 1), false);
+            slider.rightTexture = s.Image(name + "Right", new Vector3(0.71f, y, 1), false);
         }
 
         static GUIItemsManager Crashed(Transform holder)

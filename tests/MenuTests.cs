@@ -61,7 +61,9 @@ public class MenuTests
     public void StorePurchasesAreUnpaidUnlessThePlatformPays()
     {
         Play.Start();
-        Play.Do("tap 1_FreeCoinsBtn", "wait 1", "tap 2_Coin1Btn", "back", "wait 1", "tap 3_RemoveAds");
+        Play.Do("tap 1_FreeCoinsBtn", "wait 1");
+        Assert.Equal("$0.99", StoreManager.instance._CoinPurchaseCost[0].text);
+        Play.Do("tap 2_Coin1Btn", "back", "wait 1", "tap 3_RemoveAds");
         Assert.Equal(0, Play.Coins);
         Assert.False(Play.Gm._IsRemoveAds);
         Phone.PaysPurchases = true;
@@ -72,6 +74,11 @@ public class MenuTests
         Assert.Equal(1, PlayerPrefs.GetInt("CrayOnISADSRemoved"));
         Assert.False(MainMenuScreenHandler.instance._RemoveAdsBtn.gameObject.activeSelf);
         Assert.Equal("hidden", Phone.Banner);
+        ExternalInterfaceHandler.Instance._AdsHandler._fAdsDisplayInterval = 0;
+        Play.Drive();
+        Play.Do("tap 1_PauseBtn", "wait 1");
+        Assert.Equal("hidden", Phone.Banner);
+        Assert.DoesNotContain("full-screen ad", Play.Printed());
     }
 
     [Fact]
@@ -82,8 +89,9 @@ public class MenuTests
         Assert.Equal(1, PlayerPrefs.GetInt("Control"));
         Assert.True(Play.Gm._IsTilt);
         Assert.Equal(0.4f, PlayerPrefs.GetFloat("music"), 3);
-        Assert.Equal(0.2f, PlayerPrefs.GetFloat("MUSICVALUE"), 3);
-        Assert.Equal(0.2f, AudioManager.instance.audio.volume, 3);
+        Assert.Equal(0.38f, PlayerPrefs.GetFloat("MUSICVALUE"), 3);
+        Assert.Equal(0.38f, AudioManager.instance.audio.volume, 3);
+        Assert.Equal(1, PlayerPrefs.GetFloat("SFXVALUE"), 3);
         Assert.Contains("[browser] opens", Play.Printed());
         Play.Do("tap 2_TouchControl", "tap 2_Back", "wait 1");
         Assert.True(Play.Gm._Istouch);

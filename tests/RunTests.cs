@@ -82,6 +82,11 @@ public class RunTests
     {
         Play.Start();
         Play.Drive();
+        Play.Do("touch brake");
+        Assert.Equal(0, Play.Car.rigidbody.velocity.x);
+        Play.Do("lift");
+        Assert.Equal(Play.Car._MaxTorque, Play.Car._RLWheelCollider.motorTorque);
+        Play.Do("speed 30");
         Play.Do("hold Space");
         Assert.Equal(0, Play.Car.rigidbody.velocity.x);
         Assert.True(Play.Car._MaxForwardSpeed < 175);
