@@ -82,6 +82,10 @@ public class CrashTests
         Play.Do("wait 2");
         Assert.Equal("Continue", Play.Screen(1));
         Assert.Equal(1, DataHadler._ReviveNo);
+        // A second back while the screen leaves ends the run no second time.
+        Play.Do("back", "back", "wait 2");
+        Assert.Equal("GameOver", Play.Screen(0));
+        Assert.Single(Phone.Scores);
     }
 
     [Fact]
