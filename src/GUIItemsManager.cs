@@ -10,8 +10,6 @@ public class GUIItemsManager : MonoBehaviour
 {
     public ScreenManager _screenManager;
 
-    bool mbIsLeaving;
-
     /// <summary>
     /// Screens without an Update of their own still take taps; screens that declare one call
     /// checkUserButtonInput themselves.
@@ -31,12 +29,11 @@ public class GUIItemsManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops an entry still under way, takes no more input, moves the items out from where they are,
-    /// calls OnExitAnimationCompleted and then tells the ScreenManager.
+    /// Stops an entry still under way, moves the items out from where they are, calls
+    /// OnExitAnimationCompleted and then tells the ScreenManager.
     /// </summary>
     public void Leave(System.Action left)
     {
-        mbIsLeaving = true;
         StopCoroutine("MoveItems");
         StartCoroutine(MoveItems(GetComponentsInChildren<MenuItemExitAnim>(), () =>
         {
@@ -68,12 +65,12 @@ public class GUIItemsManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Until the screen is told to leave, a touch released over an enabled button that is not
-    /// disabled selects it; the back key calls OnBackButton.
+    /// A touch released over an enabled button that is not disabled selects it; the back key calls
+    /// OnBackButton.
     /// </summary>
     public void checkUserButtonInput()
     {
-        if (mbIsLeaving || _screenManager == null || !_screenManager.IsInputEnabled)
+        if (_screenManager == null || !_screenManager.IsInputEnabled)
             return;
         if (Input.GetMouseButtonUp(0))
         {

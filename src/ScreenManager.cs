@@ -19,9 +19,12 @@ public class ScreenManager : MonoBehaviour
         LoadScreen(_FirstScreen);
     }
 
+    /// <summary>
+    /// False too while the current screen leaves, so a leaving screen takes no more input.
+    /// </summary>
     public bool IsInputEnabled
     {
-        get { return mbIsInputEnabled; }
+        get { return mbIsInputEnabled && mNextScreen == null; }
     }
 
     public void LoadScreen(string name)
