@@ -70,8 +70,9 @@ public class ContinueScreenManager : GUIItemsManager
     {
         if (isTimerStart)
         {
-            // Calculate difference between current time and time when timer was started
-            mTimeRemaining = x - (int)(Time.time - mStartTime);
+            // Calculate difference between current time and time when timer was started, less the
+            // time spent paused
+            mTimeRemaining = x - (int)(Time.time - mStartTime - delay);
 
             _Timer.text = mTimeRemaining.ToString();
 
@@ -155,10 +156,10 @@ public class ContinueScreenManager : GUIItemsManager
                 || ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.CustomWithIAP
                 || ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.FreeWithAlphonso)
             {
+                isTimerStart = false;
                 _screenManager.userdata = "Continue";
                   GameManager._gameManagerInstance._otherScreenManager.LoadScreen("Store");
-                // Saves the time left for when the player returns from the store. In this branch
-                // the timer keeps running.
+                // Saves the time left for when the player returns from the store.
                 GameManager._gameManagerInstance.continueRemainingTime = mTimeRemaining;
                tempSize = InitialCoinFontSize;
             }
@@ -195,7 +196,7 @@ public class ContinueScreenManager : GUIItemsManager
     public void ResumeTime()
     {
         _ResumeTime = Time.time;
-        // Adds up the time spent paused. The countdown itself doesn't use it.
+        // Adds up the time spent paused, which the countdown leaves out.
         delay = delay + (_ResumeTime - _PauseTime);
         isTimerStart = true;
     }

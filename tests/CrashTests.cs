@@ -137,6 +137,10 @@ public class CrashTests
         Play.Do("wait 5", "tap 2_BackBtn", "wait 1");
         Assert.Equal("Continue", Play.Screen(1));
         Assert.InRange(int.Parse(Engine.FindAll<ContinueScreenManager>().Last()._Timer.text), 5, 7);
+        // Yes in the countdown's last moments still opens the store.
+        for (int i = 0; i < 100 && Engine.FindAll<ContinueScreenManager>().Last()._Timer.text != "1"; i++) Play.Do("wait 0.1");
+        Play.Do("wait 0.8", "tap 2_YesBtn", "wait 1");
+        Assert.Equal("Store", Play.Screen(1));
     }
 
     [Fact]
