@@ -170,6 +170,8 @@ public class AudioManager : MonoBehaviour {
 		if(pbIsSelectionReq)
 		{
 			_CurrentBgAudioClip = SelectAudioClip();
+			if(_CurrentBgAudioClip == null)
+				return;
 			mfBgAudiotime = _CurrentBgAudioClip.length;
 			mfBgaudioLenth = _CurrentBgAudioClip.length;
 			_BgAudio.audio.clip = _CurrentBgAudioClip;		

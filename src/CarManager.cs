@@ -110,13 +110,13 @@ public class CarManager
                 _Cars[i]._IsAvailable = bool.Parse(tStr);
 
                 tStr = mCarsData.list[i].GetField("_FuelCapacity").ToString();
-                _Cars[i]._FuelCapacity = int.Parse(tStr);
+                _Cars[i]._FuelCapacity = float.Parse(tStr);
 
                 tStr = mCarsData.list[i].GetField("_FuelCapacityUpgrade").ToString();
                 _Cars[i]._FuelCapacityUpgrade = int.Parse(tStr);
 
                 tStr = mCarsData.list[i].GetField("_DamageResistance").ToString();
-                _Cars[i]._DamageResistance = int.Parse(tStr);
+                _Cars[i]._DamageResistance = float.Parse(tStr);
 
                 tStr = mCarsData.list[i].GetField("_DamageResistanceUpgrade").ToString();
                 _Cars[i]._DamageResistanceUpgrade = int.Parse(tStr);

@@ -102,6 +102,11 @@ public class FuelHandler : MonoBehaviour
                 mfRemainingFuel += mfBigDrumCapacity;
                 _FuelOver = false;
                 mfRemainingFuel = Mathf.Clamp01(mfRemainingFuel);
+                DataHadler.RemainingFuel += mfBigDrumCapacity;
+                if (DataHadler.RemainingFuel > 1.0f)
+                {
+                    DataHadler.RemainingFuel = 1.0f;
+                }
                 break;
         }
     }

@@ -363,6 +363,7 @@ public class GameManager : MissionHandler
 		if(mGoSelectedTruck != null)
 		{
 			Destroy(mGoSelectedTruck);
+			mGoSelectedTruck = null;
 		}
 		if(mGoSelectedTruck == null)
 		{
