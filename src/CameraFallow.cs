@@ -150,6 +150,7 @@ public class CameraFallow : MonoBehaviour
         Vector3 mTargetPosition = new Vector3(_TargetObject.position.x, _TargetObject.position.y / 1.8f,
                  -Mathf.Abs(_TargetObject.position.y / 1F)) + new Vector3(_CameraOffset.x, _CameraOffset.y, _CameraOffset.z);
 
+        mprevPosition = mTargetPosition;
         mcurrentObject.position = mTargetPosition;
         transform.camera.orthographicSize = 7;
     }

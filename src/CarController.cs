@@ -179,6 +179,10 @@ public class CarController : MonoBehaviour {
 			_FLWheelCollider.motorTorque = 0;
 			_FRWheelCollider.motorTorque = 0;
 		}
+		_RLWheelCollider.brakeTorque = 0;
+		_RRWheelCollider.brakeTorque = 0;
+		_FLWheelCollider.brakeTorque = 0;
+		_FRWheelCollider.brakeTorque = 0;
 		_FLWheelCollider.steerAngle = 0;
 		_FRWheelCollider.steerAngle = 0;
 	}

@@ -37,7 +37,7 @@ public class ChkPointManager : MonoBehaviour {
 		this.enabled = true;
 	}
 	void Home(){
-		// Only GameStart is unsubscribed here; Home stays subscribed.
 		EventManager.GameStart -= GameStart;
+		EventManager.Home -= Home;
 	}
 }

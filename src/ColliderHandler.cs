@@ -71,6 +71,8 @@ public class ColliderHandler : MonoBehaviour
     void OnBecameInvisible()
     {
         mbEnableUpdate = false;
+        moveCoin = false;
+        mfTime = 0;
 
         mCollider.localPosition = mVec3startPosition;
         mCollider.renderer.enabled = true;
