@@ -102,11 +102,7 @@ public class FuelHandler : MonoBehaviour
                 mfRemainingFuel += mfBigDrumCapacity;
                 _FuelOver = false;
                 mfRemainingFuel = Mathf.Clamp01(mfRemainingFuel);
-                DataHadler.RemainingFuel += mfBigDrumCapacity;
-                if (DataHadler.RemainingFuel > 1.0f)
-                {
-                    DataHadler.RemainingFuel = 1.0f;
-                }
+                DataHadler.RemainingFuel = Mathf.Clamp01(DataHadler.RemainingFuel + mfBigDrumCapacity);
                 break;
         }
     }
