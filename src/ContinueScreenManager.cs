@@ -7,7 +7,7 @@ using UnityEngine;
 public class ContinueScreenManager : GUIItemsManager
 {
     /// <summary>
-    /// Seconds left in the countdown. The countdown starts from x.
+    /// Seconds left in the countdown. The countdown starts from mCountdownSeconds.
     /// </summary>
     int mTimeRemaining = 10;
     float mStartTime;
@@ -28,7 +28,7 @@ public class ContinueScreenManager : GUIItemsManager
     /// Countdown length in seconds. It is 10 by default, and the time left is restored on return
     /// from the store.
     /// </summary>
-    int x = 10;
+    int mCountdownSeconds = 10;
     public int commanratio = 1;
     void Start()
     {
@@ -58,7 +58,7 @@ public class ContinueScreenManager : GUIItemsManager
         if (_screenManager.userdata == "Store")
         {
             _screenManager.userdata = " ";
-           x = GameManager._gameManagerInstance.continueRemainingTime;
+           mCountdownSeconds = GameManager._gameManagerInstance.continueRemainingTime;
         }
         else
         {
@@ -72,7 +72,7 @@ public class ContinueScreenManager : GUIItemsManager
         {
             // Calculate difference between current time and time when timer was started, less the
             // time spent paused
-            mTimeRemaining = x - (int)(Time.time - mStartTime - delay);
+            mTimeRemaining = mCountdownSeconds - (int)(Time.time - mStartTime - delay);
 
             _Timer.text = mTimeRemaining.ToString();
 

@@ -333,7 +333,7 @@ public class GameManager : MissionHandler
 		}
 	}
 	
-	 void trrrr()
+	 void EnableTilt()
 	{
 		Debug.Log("AfterActivate");
 		_IsTilt=true;

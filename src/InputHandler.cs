@@ -12,8 +12,8 @@ public class InputHandler : MonoBehaviour
 	public Texture2D _PressedTexture;
 	public LayerMask _Layernew;
 	
-	float val1;
-	float val2;
+	float mfLeftRamp;
+	float mfRightRamp;
 	
 
 	private  float mfTouchSenstivity = 8.5f;
@@ -63,18 +63,18 @@ public class InputHandler : MonoBehaviour
 					// The ramp grows 8.5 per second and Lerp clamps t at 1. At 60 fps that is
 					// about 0.14 per frame, so after about 7 frames the value jumps straight to
 					// the target.
-					val2 = Mathf.MoveTowards(val2, 1.3f, mfTouchSenstivity * Time.deltaTime);
-					mfTouchValue = Mathf.Lerp(mfTouchValue, 1, val2);
+					mfRightRamp = Mathf.MoveTowards(mfRightRamp, 1.3f, mfTouchSenstivity * Time.deltaTime);
+					mfTouchValue = Mathf.Lerp(mfTouchValue, 1, mfRightRamp);
 				}
 				else if(Input.acceleration.x < -0.1f || Input.GetKey(KeyCode.LeftArrow))
 				{
-					val1 = Mathf.MoveTowards(val1, 1.3f, mfTouchSenstivity * Time.deltaTime);
-					mfTouchValue = Mathf.Lerp(mfTouchValue, -1, val1);
+					mfLeftRamp = Mathf.MoveTowards(mfLeftRamp, 1.3f, mfTouchSenstivity * Time.deltaTime);
+					mfTouchValue = Mathf.Lerp(mfTouchValue, -1, mfLeftRamp);
 				}
 			}
 			else{
-				val1 = 0;
-				val2 = 0;
+				mfLeftRamp = 0;
+				mfRightRamp = 0;
 			}
 		}	
 
@@ -111,26 +111,26 @@ public class InputHandler : MonoBehaviour
 							// inverted mode swaps the halves.
 							if(Input.mousePosition.x < Screen.width/2)
 							{
-								val1 = Mathf.MoveTowards(val1, 1.3f, mfTouchSenstivity * Time.deltaTime);
-								mfTouchValue = Mathf.Lerp(mfTouchValue, -1, val1);
+								mfLeftRamp = Mathf.MoveTowards(mfLeftRamp, 1.3f, mfTouchSenstivity * Time.deltaTime);
+								mfTouchValue = Mathf.Lerp(mfTouchValue, -1, mfLeftRamp);
 							}
 							else
 							{
-								val2 = Mathf.MoveTowards(val2, 1.3f, mfTouchSenstivity * Time.deltaTime);
-								mfTouchValue = Mathf.Lerp(mfTouchValue, 1, val2);
+								mfRightRamp = Mathf.MoveTowards(mfRightRamp, 1.3f, mfTouchSenstivity * Time.deltaTime);
+								mfTouchValue = Mathf.Lerp(mfTouchValue, 1, mfRightRamp);
 							}
 						}
 						else
 						{
 							if(Input.mousePosition.x > Screen.width/2)
 							{
-								val1 = Mathf.MoveTowards(val1, 1.3f, mfTouchSenstivity * Time.deltaTime);
-								mfTouchValue = Mathf.Lerp(mfTouchValue, -1, val1);
+								mfLeftRamp = Mathf.MoveTowards(mfLeftRamp, 1.3f, mfTouchSenstivity * Time.deltaTime);
+								mfTouchValue = Mathf.Lerp(mfTouchValue, -1, mfLeftRamp);
 							}
 							else
 							{
-								val2 = Mathf.MoveTowards(val2, 1.3f, mfTouchSenstivity * Time.deltaTime);
-								mfTouchValue = Mathf.Lerp(mfTouchValue, 1, val2);
+								mfRightRamp = Mathf.MoveTowards(mfRightRamp, 1.3f, mfTouchSenstivity * Time.deltaTime);
+								mfTouchValue = Mathf.Lerp(mfTouchValue, 1, mfRightRamp);
 							}
 						}
 					}
@@ -152,8 +152,8 @@ public class InputHandler : MonoBehaviour
 		}
 		else
 		{
-			val1 = 0;
-			val2 = 0; 
+			mfLeftRamp = 0;
+			mfRightRamp = 0; 
 			// With no touch, the value eases toward 0.3 rather than 0, at 2 per second, so from 1
 			// it takes 0.35 s.
 			mfTouchValue =  Mathf.MoveTowards(mfTouchValue, 0.3f , 2 * Time.deltaTime);
