@@ -387,7 +387,7 @@ public class MainMenuScreenHandler : GUIItemsManager
     {
         if (GameManager._gameManagerInstance._PowerUp[0].currentUpgrade == GameManager._gameManagerInstance._PowerUp[0].maximumUpgrade)
         {
-            (this._MagnetUpgradeBtn.GetComponent("GUIItemButton") as GUIItemButton).setDisabled(true);
+            _MagnetUpgradeBtn.GetComponent<GUIItemButton>().setDisabled(true);
             _MagnetUpgradeBtn.texture = _DesableTexture;
             _MagnetCoinImage.gameObject.SetActive(false);
             _MagnetUpgradeCost.gameObject.SetActive(false);
@@ -396,7 +396,7 @@ public class MainMenuScreenHandler : GUIItemsManager
 
         if (GameManager._gameManagerInstance._PowerUp[1].currentUpgrade == GameManager._gameManagerInstance._PowerUp[1].maximumUpgrade)
         {
-            (this._ShieldUpgradeBtn.GetComponent("GUIItemButton") as GUIItemButton).setDisabled(true);
+            _ShieldUpgradeBtn.GetComponent<GUIItemButton>().setDisabled(true);
             _ShieldUpgradeBtn.texture = _DesableTexture;
             _ShieldCoinImage.gameObject.SetActive(false);
             _ShieldUpgradeCost.gameObject.SetActive(false);
@@ -404,7 +404,7 @@ public class MainMenuScreenHandler : GUIItemsManager
 
         if (GameManager._gameManagerInstance._PowerUp[2].currentUpgrade == GameManager._gameManagerInstance._PowerUp[2].maximumUpgrade)
         {
-            (this._CoinDoublerUpgradeBtn.GetComponent("GUIItemButton") as GUIItemButton).setDisabled(true);
+            _CoinDoublerUpgradeBtn.GetComponent<GUIItemButton>().setDisabled(true);
             _CoinDoublerUpgradeBtn.texture = _DesableTexture;
             _CoinDoublerCoinImage.gameObject.SetActive(false);
             _coinUpgradeCost.gameObject.SetActive(false);

@@ -74,7 +74,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
-        public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
@@ -115,7 +114,6 @@ namespace UnityEngine
         public string tag { get { return go.tag; } set { go.tag = value; } }
         public bool CompareTag(string t) { return go.tag == t; }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(string type) { return go.GetComponent(type); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
 
         public Rigidbody rigidbody { get { return go.rigidbody; } }
