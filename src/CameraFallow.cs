@@ -75,7 +75,7 @@ public class CameraFallow : MonoBehaviour
             // Camera y is target y / 1.8, and z backs off by |y|. A target at y 9 puts the camera
             // at y 5 and z -9, before the offset.
             Vector3 mTargetPosition = new Vector3(_TargetObject.position.x, _TargetObject.position.y / 1.8f,
-                 -Mathf.Abs(_TargetObject.position.y / 1F)) + new Vector3(_CameraOffset.x, _CameraOffset.y, _CameraOffset.z);
+                 -Mathf.Abs(_TargetObject.position.y)) + _CameraOffset;
            
             
                 // The smoothing time is 0.03 s. Smoothing starts from the camera's position
@@ -148,7 +148,7 @@ public class CameraFallow : MonoBehaviour
     public void SetCamera()
     {
         Vector3 mTargetPosition = new Vector3(_TargetObject.position.x, _TargetObject.position.y / 1.8f,
-                 -Mathf.Abs(_TargetObject.position.y / 1F)) + new Vector3(_CameraOffset.x, _CameraOffset.y, _CameraOffset.z);
+                 -Mathf.Abs(_TargetObject.position.y)) + _CameraOffset;
 
         mprevPosition = mTargetPosition;
         mcurrentObject.position = mTargetPosition;
